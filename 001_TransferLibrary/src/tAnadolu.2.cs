@@ -1,4 +1,3 @@
-using ActiveUp.Net.Mail;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -10,11 +9,8 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using TransferLibrary.ServicePolice;
-using Yenilemeler;
 
-using TransferLibrary.TrafikSvc;
 using System.Runtime.InteropServices;
-using Models;
 
 namespace TransferLibrary
 {
@@ -79,7 +75,7 @@ namespace TransferLibrary
 
             byte[] data = Encoding.UTF8.GetBytes(request);
 
-            HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create("https://entegrasyon.eurasia.com.tr/EurasiaSoapEndPointsoprMobil/EurasiaSoapEndPointsoprMobil");
+            HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(AnadoluServisAdresi + "/EurasiaSoapEndPointsoprMobil/EurasiaSoapEndPointsoprMobil");
             if (isProxy)
             {
                 WebProxy p = new WebProxy(proxy, true);
@@ -158,7 +154,7 @@ namespace TransferLibrary
                 byte[] data2 = Encoding.UTF8.GetBytes(request);
 
                 HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(
-                    "https://entegrasyon.eurasia.com.tr/EurasiaSoapEndPoint_anadolu/EurasiaSoapEndPoint_anadolu");
+                    AnadoluServisAdresi + "/EurasiaSoapEndPoint_anadolu/EurasiaSoapEndPoint_anadolu");
                 if (isProxy)
                 {
                     WebProxy p = new WebProxy(proxy, true);
@@ -525,7 +521,7 @@ namespace TransferLibrary
 
             byte[] data = Encoding.UTF8.GetBytes(request);
 
-            HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create("https://entegrasyon.eurasia.com.tr/EurasiaSoapEndPointsoprMobil/EurasiaSoapEndPointsoprMobil");
+            HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(AnadoluServisAdresi + "/EurasiaSoapEndPointsoprMobil/EurasiaSoapEndPointsoprMobil");
 
             isProxy = false;
 

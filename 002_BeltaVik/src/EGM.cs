@@ -1,0 +1,7 @@
+namespace BeltaVik
+{
+    // Aracin EGM (Emniyet Genel Mudurlugu tescil) bilgisi; Arac.EGM bunu tasir.
+    public class EGM
+    {
+    }
+}

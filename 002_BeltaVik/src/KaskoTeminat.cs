@@ -1,0 +1,7 @@
+namespace BeltaVik.Teminat
+{
+    // Kasko teminatlari; sTeminat.kaskotem bunu tasir.
+    public class KaskoTeminat
+    {
+    }
+}
