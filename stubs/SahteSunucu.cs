@@ -83,7 +83,7 @@ namespace SahteServisler
             }
         }
 
-        private IEnumerable<XElement> Donemdekiler(XDocument govde)
+        private List<XElement> Donemdekiler(XDocument govde)
         {
             Yetkilendir(govde);
             DateTime baslama = DateTime.ParseExact(Alan(govde, "baslamaTarihi"), "yyyy-MM-dd", CultureInfo.InvariantCulture);
@@ -96,6 +96,11 @@ namespace SahteServisler
             return DateTime.ParseExact((string)ust.Element(ad), "ddMMyyyy", CultureInfo.InvariantCulture);
         }
 
+        private static string NoktaliTarih(XElement ust, string ad)
+        {
+            return Tarih(ust, ad).ToString("dd.MM.yyyy", CultureInfo.InvariantCulture);
+        }
+
         private static string Toplam(int adet)
         {
             return "<TOPLAM ADET=\"" + adet + "\"/>";
@@ -106,7 +111,7 @@ namespace SahteServisler
         private string Liste(XDocument govde)
         {
             var secilen = Donemdekiler(govde).Where(p => (string)p.Element("ACENTENO") == Alan(govde, "acenteNo")).ToList();
-            string satirlar = string.Concat(secilen.Select(p => "<POLICE TANZIMTARIHI=\"" + Tarih(p, "TANZIMTARIHI").ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) +
+            string satirlar = string.Concat(secilen.Select(p => "<POLICE TANZIMTARIHI=\"" + NoktaliTarih(p, "TANZIMTARIHI") +
                 "\" ANAHTAR=\"" + (string)p.Element("YENILEMENO") + "/" + (string)p.Element("POLICENO") + "/" + (string)p.Element("ZEYILNO") + "\"></POLICE>"));
             return Zarf("<GetXmlPoliceListesiSatirliGeridonusResponse><ReturnData>" + satirlar + Toplam(secilen.Count) + "</ReturnData>" + new string(' ', 14) +
                 "</GetXmlPoliceListesiSatirliGeridonusResponse>");
@@ -115,7 +120,7 @@ namespace SahteServisler
         // Tahsilat cevabi, transfer'in okudugu TML/POLICE bicimindedir.
         private string Tahsilat(XDocument govde)
         {
-            var secilen = Donemdekiler(govde).ToList();
+            var secilen = Donemdekiler(govde);
             return Zarf("<PoliceListesiGeriDonusResponse><PoliceListesiGeriDonusResult><TML>" + string.Concat(secilen.Select(p => p.ToString(SaveOptions.DisableFormatting))) +
                 Toplam(secilen.Count) + "</TML></PoliceListesiGeriDonusResult></PoliceListesiGeriDonusResponse>");
         }
@@ -145,9 +150,9 @@ namespace SahteServisler
             var police = new XElement("POLICEBILGI",
                 Kopya(p, "ACENTENO", "ACENTENO"),
                 new XElement("POLICENO", (string)p.Element("POLICENO") + "/" + (string)p.Element("YENILEMENO") + "/" + (string)p.Element("ZEYILNO")),
-                new XElement("TANZIMTARIHI", Tarih(p, "TANZIMTARIHI").ToString("dd.MM.yyyy", CultureInfo.InvariantCulture)),
-                new XElement("BASLANGICTARIHI", Tarih(p, "BASLANGICTARIHI").ToString("dd.MM.yyyy", CultureInfo.InvariantCulture)),
-                new XElement("BITISTARIHI", Tarih(p, "BITISTARIHI").ToString("dd.MM.yyyy", CultureInfo.InvariantCulture)),
+                new XElement("TANZIMTARIHI", NoktaliTarih(p, "TANZIMTARIHI")),
+                new XElement("BASLANGICTARIHI", NoktaliTarih(p, "BASLANGICTARIHI")),
+                new XElement("BITISTARIHI", NoktaliTarih(p, "BITISTARIHI")),
                 new XElement("URUN", new XAttribute("KOD", (string)p.Element("URUNKODU")), (string)p.Element("URUNADI")),
                 new XElement("TIP", new XAttribute("KOD", (string)p.Element("ZEYILADI") ?? "TANZIM"), (string)p.Element("POLICEDURUMU")),
                 new XElement("TARAF", taraf("SİGORTA ETTİREN"), taraf("SİGORTALI")),
@@ -171,7 +176,7 @@ namespace SahteServisler
                     new XElement("VERGIDAGILIM", p.Elements("VERGI"))));
             var taksitler = new XElement("TAKSITLIST", p.Elements("TAKSIT").Select((t, i) => new XElement("TAKSIT",
                 new XElement("TAKSITNO", i + 1),
-                new XElement("SONODEMETARIHI", Tarih(t, "TARIH").ToString("dd.MM.yyyy", CultureInfo.InvariantCulture)),
+                new XElement("SONODEMETARIHI", NoktaliTarih(t, "TARIH")),
                 Kopya(t, "TUTAR", "TAKSITTUTARI"))));
             var cevap = new XElement("getXmlPoliceListWithKeyValueResponse", new XElement("getXmlPoliceListWithKeyValueResult",
                 new XElement("XMLDATA", new XElement("TML", new XElement("POLICE", police), taksitler))));
