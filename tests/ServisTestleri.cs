@@ -64,6 +64,7 @@ namespace TransferLibrary.Tests
             Assert.Equal(("AYSE", "YILMAZ", "AYSE YILMAZ", "12345678901"), (trafik.SigortaliAdi, trafik.SigortaliSoyadi, trafik.SigortaliUnvan, trafik.TCVergiNo));
             Assert.Equal((2500m, 2650m, 8m, 200m), (trafik.NetPrim, trafik.BrutPrim, trafik.Komisyon, trafik.KomisyonTL));
             Assert.Equal((5m, 125m, 1m, 25m), (trafik.GiderVergisi, trafik.GiderVergisiTL, trafik.GuvenceHesapPayi, trafik.GuvenceHesapPayiTL));
+            Assert.Equal((2m, 13m), (trafik.TrafikGelistirmeFonu, trafik.TrafikGelistirmeFonuTL));
             Assert.Equal(("TL", 1f, 0, "TRAFIK"), (trafik.DovizTipi, trafik.Kur, trafik.BransNo, trafik.Brans));
             Assert.Equal(("34ABC123", "RENAULT", "2019", "111"), (trafik.Plaka, trafik.AracMarkasi, trafik.AracModelYili, trafik.AracKodu));
             Assert.Equal(new[] { 1325m, 1325m }, trafik.Taksit.Select(t => t.Tutar));

@@ -73,16 +73,16 @@ namespace TransferLibrary.Tests
         }
 
         [Theory]
-        [InlineData("<ISLEMDURUMU>IADE</ISLEMDURUMU>", -100, -120, -15, true)]
-        [InlineData("<ZEYILNO>1</ZEYILNO><ZEYILADI>IPTAL</ZEYILADI><POLICEDURUMU>IPTAL</POLICEDURUMU><ISLEMDURUMU>IPTAL</ISLEMDURUMU>", -100, -120, -15, false)]
-        [InlineData("<ZEYILNO>1</ZEYILNO><ZEYILADI>PRIM ARTISI</ZEYILADI><POLICEDURUMU>IPTAL</POLICEDURUMU><ISLEMDURUMU>IPTAL</ISLEMDURUMU>", 100, 120, 15, true)]
-        public void IadeVeIptalZeyilleri_IsaretleriCevirir(string alanlar, int netPrim, int brutPrim, int komisyon, bool aktif)
+        [InlineData("<ISLEMDURUMU>IADE</ISLEMDURUMU><NETPRIM>100.50</NETPRIM><BRUTPRIM>120.50</BRUTPRIM><KOMISYON>15.50</KOMISYON>", -100.5, -120.5, -15.5, true)]
+        [InlineData("<ZEYILNO>1</ZEYILNO><ZEYILADI>IPTAL</ZEYILADI><POLICEDURUMU>IPTAL</POLICEDURUMU><ISLEMDURUMU>IPTAL</ISLEMDURUMU>", -100d, -120d, -15d, false)]
+        [InlineData("<ZEYILNO>1</ZEYILNO><ZEYILADI>PRIM ARTISI</ZEYILADI><POLICEDURUMU>IPTAL</POLICEDURUMU><ISLEMDURUMU>IPTAL</ISLEMDURUMU>", 100d, 120d, 15d, true)]
+        public void IadeVeIptalZeyilleri_IsaretleriCevirir(string alanlar, double netPrim, double brutPrim, double komisyon, bool aktif)
         {
             var police = Assert.Single(Aktar(alanlar).havuz);
 
-            Assert.Equal((netPrim, brutPrim, komisyon), ((int)police.NetPrim, (int)police.BrutPrim, (int)police.Komisyon));
-            Assert.Equal((netPrim, brutPrim), ((int)police.NetPrimTL, (int)police.BrutPrimTL));
-            Assert.Equal(brutPrim, (int)Assert.Single(police.Taksit).Tutar);
+            Assert.Equal(((decimal)netPrim, (decimal)brutPrim, (decimal)komisyon), (police.NetPrim, police.BrutPrim, police.Komisyon));
+            Assert.Equal(((decimal)netPrim, (decimal)brutPrim), (police.NetPrimTL, police.BrutPrimTL));
+            Assert.Equal((decimal)brutPrim, Assert.Single(police.Taksit).Tutar);
             Assert.Equal(aktif, police.isAktif);
         }
 

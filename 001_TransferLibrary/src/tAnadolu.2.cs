@@ -403,7 +403,7 @@ namespace TransferLibrary
                                                     if (f4.Name == "ORAN")
                                                         pd.TrafikGelistirmeFonu = decimal.Parse(f4.InnerText.Replace('.', ','));
                                                     else if (f4.Name == "TUTAR")
-                                                        pd.TrafikGelistirmeFonu = decimal.Parse(f4.InnerText.Replace('.', ','));
+                                                        pd.TrafikGelistirmeFonuTL = decimal.Parse(f4.InnerText.Replace('.', ','));
                                             }
                                 }
                             }

@@ -180,17 +180,17 @@ namespace TransferLibrary
 
                                 if (kayit.PoliceDurumu == tAnadolu.AktifDurum && kayit.IslemDurumu == tAnadolu.IadeIslem)
                                 {
-                                    if (Convert.ToDecimal(kayit.Komisyon) > 0)
+                                    if (police.Komisyon > 0)
                                     {
-                                        police.Komisyon = Convert.ToDecimal(kayit.Komisyon) * -1;
+                                        police.Komisyon = police.Komisyon * -1;
                                     }
-                                    if (Convert.ToDecimal(kayit.BrutPrim) > 0)
+                                    if (police.BrutPrim > 0)
                                     {
-                                        police.BrutPrim = Convert.ToDecimal(kayit.BrutPrim) * -1;
+                                        police.BrutPrim = police.BrutPrim * -1;
                                     }
-                                    if (Convert.ToDecimal(kayit.NetPrim) > 0)
+                                    if (police.NetPrim > 0)
                                     {
-                                        police.NetPrim = Convert.ToDecimal(kayit.NetPrim) * -1;
+                                        police.NetPrim = police.NetPrim * -1;
                                     }
                                 }
                                 if (police.NetPrim == 0 && police.BrutPrim != 0)
