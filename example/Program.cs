@@ -33,7 +33,10 @@ namespace Ornek
                 case "dosya":
                     anadolu.Dosya = dosya;
                     anadolu.transfer(null);
-                    anadolu.havuzGonder();
+                    if (!anadolu.dur)
+                    {
+                        anadolu.havuzGonder();
+                    }
                     break;
                 case "ws":
                     anadolu.asosWSTransfer();

@@ -18,7 +18,8 @@ namespace SahteServisler
     {
         private readonly string kullanici;
         private readonly string sifre;
-        private readonly List<XElement> policeler;
+        // Veri dosyasinin policeleri; servisler her istekte bunlardan cevaplar.
+        public List<XElement> Policeler { get; }
 
         // Merkez police servisine gelen policeler.
         public List<XElement> Kaydedilenler { get; } = new List<XElement>();
@@ -27,7 +28,7 @@ namespace SahteServisler
         {
             this.kullanici = kullanici;
             this.sifre = sifre;
-            policeler = XDocument.Load(veriDosyasi).Descendants("POLICE").ToList();
+            Policeler = XDocument.Load(veriDosyasi).Descendants("POLICE").ToList();
         }
 
         public WebApplication Baslat(int port)
@@ -88,7 +89,7 @@ namespace SahteServisler
             Yetkilendir(govde);
             DateTime baslama = DateTime.ParseExact(Alan(govde, "baslamaTarihi"), "yyyy-MM-dd", CultureInfo.InvariantCulture);
             DateTime bitis = DateTime.ParseExact(Alan(govde, "bitisTarihi"), "yyyy-MM-dd", CultureInfo.InvariantCulture);
-            return policeler.Where(p => Tarih(p, "TANZIMTARIHI") >= baslama && Tarih(p, "TANZIMTARIHI") <= bitis).ToList();
+            return Policeler.Where(p => Tarih(p, "TANZIMTARIHI") >= baslama && Tarih(p, "TANZIMTARIHI") <= bitis).ToList();
         }
 
         private static DateTime Tarih(XElement ust, string ad)
@@ -117,33 +118,37 @@ namespace SahteServisler
                 "</GetXmlPoliceListesiSatirliGeridonusResponse>");
         }
 
-        // Tahsilat cevabi, transfer'in okudugu TML/POLICE bicimindedir.
+        // Tahsilat cevabi, transfer'in okudugu TML/POLICE bicimindedir. Istemci TML'i <TML'den ilk "/>'dan sonraki
+        // 10. karaktere kadar keser: sayim en sona, ardindan satir sonlariyla </TML> konur.
         private string Tahsilat(XDocument govde)
         {
             var secilen = Donemdekiler(govde);
             return Zarf("<PoliceListesiGeriDonusResponse><PoliceListesiGeriDonusResult><TML>" + string.Concat(secilen.Select(p => p.ToString(SaveOptions.DisableFormatting))) +
-                Toplam(secilen.Count) + "</TML></PoliceListesiGeriDonusResult></PoliceListesiGeriDonusResponse>");
+                Toplam(secilen.Count) + "\r\n</TML>\r\n</PoliceListesiGeriDonusResult></PoliceListesiGeriDonusResponse>");
         }
 
         // Detay cevabi: Body / cevap / sonuc / XMLDATA / TML altinda POLICE ve TAKSITLIST.
         private string Detay(XDocument govde)
         {
             Yetkilendir(govde);
-            var p = policeler.FirstOrDefault(x => (string)x.Element("POLICENO") == Alan(govde, "polNum") &&
+            var p = Policeler.FirstOrDefault(x => (string)x.Element("POLICENO") == Alan(govde, "polNum") &&
                 int.Parse((string)x.Element("YENILEMENO")) == int.Parse(Alan(govde, "yenNum")) && int.Parse((string)x.Element("ZEYILNO")) == int.Parse(Alan(govde, "zeyNum")));
             if (p == null)
             {
                 throw new InvalidOperationException("Police bulunamadi");
             }
-            var musteri = p.Element("MUSTERI");
-            string adi = (string)musteri.Element("ADI");
-            bool gercek = (string)musteri.Element("KIMLIKTIPI") == "G";
-            Func<string, XElement> taraf = rol => new XElement("TARAFBILGI",
-                new XElement("ROL", rol),
-                new XElement("KIMLIKNO", (string)musteri.Element(gercek ? "TCKIMLIKNO" : "VERGINO")),
-                new XElement("GERCEKTUZELDURUM", gercek ? "G" : "T"),
-                new XElement("ADI", gercek ? adi.Substring(0, adi.LastIndexOf(' ')) : string.Empty),
-                new XElement("SOYADI", gercek ? adi.Substring(adi.LastIndexOf(' ') + 1) : adi));
+            // Ilk MUSTERI sigortali, son MUSTERI sigorta ettirendir (tek MUSTERI ikisidir).
+            Func<XElement, string, XElement> taraf = (musteri, rol) =>
+            {
+                string adi = (string)musteri.Element("ADI");
+                bool gercek = (string)musteri.Element("KIMLIKTIPI") == "G";
+                return new XElement("TARAFBILGI",
+                    new XElement("ROL", rol),
+                    new XElement("KIMLIKNO", (string)musteri.Element(gercek ? "TCKIMLIKNO" : "VERGINO")),
+                    new XElement("GERCEKTUZELDURUM", gercek ? "G" : "T"),
+                    new XElement("ADI", gercek ? adi.Substring(0, adi.LastIndexOf(' ')) : string.Empty),
+                    new XElement("SOYADI", gercek ? adi.Substring(adi.LastIndexOf(' ') + 1) : adi));
+            };
             var arac = p.Element("ARAC");
             string[] plaka = arac == null ? null : ((string)arac.Element("PLAKA")).Split(' ', StringSplitOptions.RemoveEmptyEntries);
             bool tl = (string)p.Element("DOVIZTIPI") == "TL";
@@ -155,7 +160,7 @@ namespace SahteServisler
                 new XElement("BITISTARIHI", NoktaliTarih(p, "BITISTARIHI")),
                 new XElement("URUN", new XAttribute("KOD", (string)p.Element("URUNKODU")), (string)p.Element("URUNADI")),
                 new XElement("TIP", new XAttribute("KOD", (string)p.Element("ZEYILADI") ?? "TANZIM"), (string)p.Element("POLICEDURUMU")),
-                new XElement("TARAF", taraf("SİGORTA ETTİREN"), taraf("SİGORTALI")),
+                new XElement("TARAF", taraf(p.Elements("MUSTERI").Last(), "SİGORTA ETTİREN"), taraf(p.Element("MUSTERI"), "SİGORTALI")),
                 arac == null ? null : new XElement("MARKA", new XElement("ARACLAR", new XElement("ARAC", new XElement("ARACGRUP", new XElement("ARACBILGI",
                     Kopya(arac, "MODELYILI", "MODELYILI"),
                     new XElement("SERIKODU", string.Concat(plaka.Skip(1))),

@@ -62,6 +62,7 @@ namespace TransferLibrary.Tests
             Assert.Equal(("3001", "0", "0", "0"), (trafik.PoliceNo, trafik.YenilemeNo, trafik.ZeyilNo, trafik.ZeyilKodu));
             Assert.Equal((new DateTime(2026, 11, 3), new DateTime(2027, 11, 3)), (trafik.TanzimTarihi, trafik.BitisTarihi));
             Assert.Equal(("AYSE", "YILMAZ", "AYSE YILMAZ", "12345678901"), (trafik.SigortaliAdi, trafik.SigortaliSoyadi, trafik.SigortaliUnvan, trafik.TCVergiNo));
+            Assert.Equal(("MEHMET", "YILMAZ", "98765432109"), (trafik.SigortaEttirenAdi, trafik.SigortaEttirenSoyadi, trafik.SigortaEttirenTCVergi));
             Assert.Equal((2500m, 2650m, 8m, 200m), (trafik.NetPrim, trafik.BrutPrim, trafik.Komisyon, trafik.KomisyonTL));
             Assert.Equal((5m, 125m, 1m, 25m), (trafik.GiderVergisi, trafik.GiderVergisiTL, trafik.GuvenceHesapPayi, trafik.GuvenceHesapPayiTL));
             Assert.Equal((2m, 13m), (trafik.TrafikGelistirmeFonu, trafik.TrafikGelistirmeFonuTL));
@@ -99,12 +100,41 @@ namespace TransferLibrary.Tests
         }
 
         [Fact]
+        public void WebServisAktarimi_ReturnDataYoksaDurur()
+        {
+            var bosCevap = WebApplication.Create();
+            bosCevap.Urls.Add("http://127.0.0.1:0");
+            bosCevap.MapPost("/{**yol}", () => "<Envelope><Body /></Envelope>");
+            bosCevap.StartAsync().Wait();
+            anadolu.AnadoluServisAdresi = bosCevap.Urls.First();
+
+            anadolu.asosWSTransfer();
+            bosCevap.StopAsync().Wait();
+
+            Assert.True(anadolu.dur);
+            Assert.Equal(Durum.Log(1), anadolu.log);
+        }
+
+        [Fact]
+        public void WebServisAktarimi_OkunamayanPoliceHataliSayilir()
+        {
+            sahte.Policeler[0].Element("KOMISYONORANI").Value = string.Empty;
+            anadolu.kontrol.Add(new PoliceSurrogate { PoliceNo = "3002", YenilemeNo = "1", ZeyilNo = "0" });
+
+            anadolu.asosWSTransfer();
+
+            Assert.Equal((2, 0, 1, 1), (anadolu.IsOkunan, anadolu.IsTransfer, anadolu.IsKayitli, anadolu.IsHatali));
+            Assert.Equal("1 adet Police Kayıtlı", anadolu.log);
+        }
+
+        [Fact]
         public void TahsilatAktarimi_CevabiTransferEderVeTurkceHarfleriCevirir()
         {
             string cevap = anadolu.asosTahsilatTransfer();
 
             Assert.Equal(new[] { "3001", "3002" }, anadolu.havuz.Select(p => p.PoliceNo));
             Assert.Equal(2650m, anadolu.havuz[0].BrutPrim);
+            Assert.StartsWith("<TML>", cevap);
             Assert.Contains("<ADI>AYSE YILMAZ</ADI>", cevap);
             Assert.DoesNotContain("Ş", cevap);
         }

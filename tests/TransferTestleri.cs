@@ -86,13 +86,35 @@ namespace TransferLibrary.Tests
             Assert.Equal(aktif, police.isAktif);
         }
 
-        [Fact]
-        public void DovizHaricUrun_TLPrimdenDovizPrimiHesaplar()
+        [Theory]
+        [InlineData("", 10, 20)]
+        [InlineData("<NETPRIMDOVIZ>10.50</NETPRIMDOVIZ><BRUTPRIMDOVIZ>20.25</BRUTPRIMDOVIZ>", 10.5, 20.25)]
+        public void DovizHaricUrun_TLPrimdenDovizPrimiHesaplar(string dovizPrimleri, double netPrim, double brutPrim)
         {
-            var police = Assert.Single(Aktar("<URUNADI>SEYAHAT SAGLIK</URUNADI><DOVIZTIPI>EUR</DOVIZTIPI><KUR>40</KUR><NETPRIM>400</NETPRIM><BRUTPRIM>800</BRUTPRIM><KOMISYON>80</KOMISYON>").havuz);
+            var police = Assert.Single(Aktar("<URUNADI>SEYAHAT SAGLIK</URUNADI><DOVIZTIPI>EUR</DOVIZTIPI><KUR>40</KUR><NETPRIM>400</NETPRIM><BRUTPRIM>800</BRUTPRIM><KOMISYON>80</KOMISYON>" + dovizPrimleri).havuz);
 
-            Assert.Equal((10m, 20m, 2m), (police.NetPrim, police.BrutPrim, police.Komisyon));
+            Assert.Equal(((decimal)netPrim, (decimal)brutPrim, 2m), (police.NetPrim, police.BrutPrim, police.Komisyon));
             Assert.Equal((400m, 800m, 80m), (police.NetPrimTL, police.BrutPrimTL, police.KomisyonTL));
+        }
+
+        [Theory]
+        [InlineData("", 100, 120)]
+        [InlineData("<DOVIZTIPI>USD</DOVIZTIPI><KUR>32.50</KUR><NETPRIM>2600</NETPRIM><BRUTPRIM>3250</BRUTPRIM><NETPRIMDOVIZ>80.00</NETPRIMDOVIZ><BRUTPRIMDOVIZ>100.00</BRUTPRIMDOVIZ>", 2600, 3250)]
+        public void KomisyonuBosPolice_PrimleriTLyeCevrilir(string alanlar, int netPrimTL, int brutPrimTL)
+        {
+            var police = Assert.Single(Aktar("<KOMISYON></KOMISYON>" + alanlar).havuz);
+
+            Assert.Equal(((decimal)netPrimTL, (decimal)brutPrimTL, 0m), (police.NetPrimTL, police.BrutPrimTL, police.KomisyonTL));
+        }
+
+        [Fact]
+        public void GrupSaglik_PrimiTaksitlerinToplamindanAlir()
+        {
+            var police = Assert.Single(Aktar("<URUNADI>GRUP SAGLIK</URUNADI><NETPRIM></NETPRIM><BRUTPRIM></BRUTPRIM>" +
+                "<TAKSIT><TARIH>02112026</TARIH><TUTAR>50.25</TUTAR></TAKSIT><TAKSIT><TARIH>02122026</TARIH><TUTAR>50.25</TUTAR></TAKSIT>").havuz);
+
+            Assert.Equal((100.5m, 100.5m), (police.NetPrim, police.BrutPrim));
+            Assert.Equal(new[] { 50.25m, 50.25m }, police.Taksit.Select(t => t.Tutar));
         }
 
         [Fact]
@@ -136,13 +158,29 @@ namespace TransferLibrary.Tests
             Assert.Equal((1, 2), (anadolu.IsTransfer, anadolu.IsKayitli));
         }
 
-        [Fact]
-        public void OkunamayanKayit_HataliSayilir()
+        [Theory]
+        [InlineData("<TANZIMTARIHI>31X2026</TANZIMTARIHI>")]
+        [InlineData("<DOVIZTIPI>USD</DOVIZTIPI><KUR>32.50</KUR><BRUTPRIMDOVIZ>YUZ</BRUTPRIMDOVIZ>")]
+        public void OkunamayanKayit_HataliSayilir(string alanlar)
         {
-            var anadolu = Aktar("<TANZIMTARIHI>31X2026</TANZIMTARIHI>");
+            var anadolu = Aktar(alanlar);
 
             Assert.Empty(anadolu.havuz);
             Assert.Equal((1, 1), (anadolu.IsOkunan, anadolu.IsHatali));
+        }
+
+        [Fact]
+        public void OkunamayanXml_DurVeHataVerir()
+        {
+            var dosya = new tAnadolu { Dosya = "yok.xml" };
+            var tahsilat = new tAnadolu();
+
+            dosya.transfer(null);
+            tahsilat.asosTransferXmlOku("<TAHSILAT><TML>");
+
+            Assert.Equal((true, true), (dosya.dur, tahsilat.dur));
+            Assert.Contains("yok.xml", dosya.log);
+            Assert.NotEmpty(tahsilat.log);
         }
     }
 }

@@ -117,12 +117,12 @@ namespace TransferLibrary
                     if (havuz.Count > 0)
                         this.havuzGonder();             
                     else if (IsOkunan > 0)
-                        this.havuzGonder(IsOkunan + " adet Police Kayıtlı", "");
+                        this.havuzGonder(IsKayitli + " adet Police Kayıtlı", "");
                 }
             }
-            catch (WebException ex)
+            catch (Exception ex)
             {
-                string sn = ex.Response?.ToString();              
+                string sn = ex.ToString();              
                 dur = true;
                 log = Durum.Log(1);
                 barDurum.Durum++;
@@ -262,7 +262,7 @@ namespace TransferLibrary
                             {
                                 foreach (XmlElement f2 in f1.ChildNodes)
                                 {
-                                    if (f2.InnerText.IndexOf("SIGORTALI") > -1)
+                                    if (f2.InnerText.IndexOf("SIGORTALI") == -1)
                                         foreach (XmlElement f3 in f2.ChildNodes)
                                         {
                                             if (f3.Name == "KIMLIKNO")
@@ -468,6 +468,8 @@ namespace TransferLibrary
             }
             catch (Exception ex)
             {
+                IsHatali++;
+                barDurum.Durum++;
             }
         }
         public string asosTahsilatTransfer()
@@ -556,7 +558,7 @@ namespace TransferLibrary
                     int start = sResponse.IndexOf("<TML");
                     int end = sResponse.IndexOf("\"/>", start) + 13;
                    
-                    sResponse.Substring(start, end - start);
+                    sResponse = sResponse.Substring(start, end - start);
 
                     transfer(sResponse);
 
@@ -631,7 +633,8 @@ namespace TransferLibrary
             }
             catch (Exception ess)
             {
-
+                dur = true;
+                log = ess.Message;
             }
             }
 

@@ -70,7 +70,6 @@ namespace TransferLibrary
                             {
                                 police.Kur = float.Parse(kayit.Kur.Replace('.', ','));
                             }
-                            if (kayit.Komisyon != string.Empty)
                             {
                                 if (kayit.PoliceDurumu == tAnadolu.AktifDurum || kayit.IslemDurumu == tAnadolu.AktifIslem || (kayit.PoliceDurumu == string.Empty && police.ZeyilNo == tAnadolu.Sifir))
                                 {
@@ -202,7 +201,7 @@ namespace TransferLibrary
                                     float toplam = 0;
                                     foreach (var taksit in kayit.Taksitler)
                                     {
-                                        toplam = toplam + float.Parse(taksit.Tutar);
+                                        toplam = toplam + float.Parse(taksit.Tutar.Replace('.', ','));
                                     }
                                     police.BrutPrim = decimal.Parse(toplam.ToString());
                                     police.NetPrim = police.BrutPrim;
@@ -238,7 +237,7 @@ namespace TransferLibrary
                                 {
                                     if (kayit.BrutPrimDoviz != string.Empty) police.BrutPrim = Convert.ToDecimal(kayit.BrutPrimDoviz.Replace('.', ','));
                                     if (kayit.NetPrimDoviz != string.Empty) police.NetPrim = Convert.ToDecimal(kayit.NetPrimDoviz.Replace('.', ','));
-                                    police.Komisyon = Convert.ToDecimal(kayit.Komisyon.Replace('.', ','));
+                                    if (kayit.Komisyon != string.Empty) police.Komisyon = Convert.ToDecimal(kayit.Komisyon.Replace('.', ','));
                                     police.Komisyon = police.Komisyon / Convert.ToDecimal(police.Kur);
                                     police.NetPrimTL = Math.Round(Convert.ToDecimal((float)police.NetPrim * police.Kur), 2);
                                     police.BrutPrimTL = Math.Round(Convert.ToDecimal((float)police.BrutPrim * police.Kur), 2);
@@ -257,7 +256,7 @@ namespace TransferLibrary
                                     }
                                     else
                                     {
-                                        police.NetPrim = Convert.ToDecimal(kayit.NetPrimDoviz);
+                                        police.NetPrim = Convert.ToDecimal(kayit.NetPrimDoviz.Replace('.', ','));
                                     }
                                     police.BrutPrimTL = police.BrutPrim;
                                     if (kayit.BrutPrimDoviz == string.Empty)
@@ -266,7 +265,7 @@ namespace TransferLibrary
                                     }
                                     else
                                     {
-                                        police.BrutPrim = Convert.ToDecimal(kayit.BrutPrimDoviz);
+                                        police.BrutPrim = Convert.ToDecimal(kayit.BrutPrimDoviz.Replace('.', ','));
                                     }
                                     police.KomisyonTL = police.Komisyon;
                                     police.Komisyon = Math.Round(Convert.ToDecimal((float)police.Komisyon / police.Kur), 2);
@@ -274,6 +273,7 @@ namespace TransferLibrary
                             }
                             catch
                             {
+                                throw;
                             }
                             var musteri = kayit.Musteriler.FirstOrDefault();
                             if (musteri.KimlikTipi == tAnadolu.GercekKisi)
@@ -883,6 +883,8 @@ namespace TransferLibrary
             }
             catch (Exception ex)
             {
+                dur = true;
+                log = ex.Message;
             }
         }
     }
