@@ -112,7 +112,7 @@ namespace TransferLibrary
                     barDurum.Durum++;
                     foreach (var pol in eklenenler)
                     {
-                        this.rsl(pol.Value);     
+                        this.policeDetayiAl(pol.Value);     
                     }
                     if (havuz.Count > 0)
                         this.havuzGonder();             
@@ -128,7 +128,7 @@ namespace TransferLibrary
                 barDurum.Durum++;
             }
         }
-        private void rsl(string c)
+        private void policeDetayiAl(string policeAnahtari)
         {
             log = Durum.Log(4);
             barDurum.Durum++;
@@ -138,7 +138,7 @@ namespace TransferLibrary
             var tp = proxy.Split(':');
             string transactionId = Guid.NewGuid().ToString();
             
-                string[] xSip = c.Split('/');
+                string[] numaralar = policeAnahtari.Split('/');
 
                 request =
                   "<SOAP-ENV:Envelope xmlns:SOAP-ENV=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:ns0=\"http://TempuriAddressing/\" " +
@@ -148,8 +148,8 @@ namespace TransferLibrary
                   "wss-wssecurity-utility-1.0.xsd\"><wsse:UsernameToken wsu:Id=\"UsernameToken-\"><wsse:Username>" + kullaniciAdi + "</wsse:Username><wsse:Password Type=\"http://docs." +
                   "oasis-open.org/wss/2004/01/oasis-200401-wss-username-token-profile-1.0#PasswordText\">" + transactionId + "</wsse:Password><wsse:Nonce EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-" +
                   "wss-soap-message-security-1.0#Base64Binary\">" + transactionId + "</wsse:Nonce><wsu:Created>" + baslangicTarihi + "</wsu:Created></wsse:UsernameToken></wsse:Security></SOAP-ENV:Header><SOAP-ENV:Body><ns1:getXmlPoliceListWithKeyValue>" + transactionId + "<ns1:ProxyHost>" +
-                  tp[0] + "</ns1:ProxyHost><ns1:ProxyPassword>" + kullaniciServisAdi + "</ns1:ProxyPassword><ns1:ProxyUser>" + kullaniciServisSifre + "</ns1:ProxyUser><ns1:polNum>" + xSip[1] + "</ns1:polNum><ns1:yenNum>" +
-                  xSip[0] + "</ns1:yenNum><ns1:zeyNum>" + xSip[2] + "</ns1:zeyNum></ns1:getXmlPoliceListWithKeyValue></SOAP-ENV:Body></SOAP-ENV:Envelope>";
+                  tp[0] + "</ns1:ProxyHost><ns1:ProxyPassword>" + kullaniciServisAdi + "</ns1:ProxyPassword><ns1:ProxyUser>" + kullaniciServisSifre + "</ns1:ProxyUser><ns1:polNum>" + numaralar[1] + "</ns1:polNum><ns1:yenNum>" +
+                  numaralar[0] + "</ns1:yenNum><ns1:zeyNum>" + numaralar[2] + "</ns1:zeyNum></ns1:getXmlPoliceListWithKeyValue></SOAP-ENV:Body></SOAP-ENV:Envelope>";
 
                 byte[] data2 = Encoding.UTF8.GetBytes(request);
 
@@ -181,7 +181,7 @@ namespace TransferLibrary
                     {
                         sXml = reader.ReadToEnd();
                         sXml = Cevirici(sXml);
-                  hpr(sXml);
+                  policeDetayiOku(sXml);
                     }
                 }
                 catch (Exception ex)
@@ -192,13 +192,13 @@ namespace TransferLibrary
                     barDurum.Durum++;
                 }
         }
-        private void hpr(string xSip)
+        private void policeDetayiOku(string xml)
 
         {
             try
             {
                 XmlDocument doc = new XmlDocument();
-                    doc.LoadXml(xSip);
+                    doc.LoadXml(xml);
                 PoliceSurrogate pd = new PoliceSurrogate();
 
                 foreach (XmlElement f0 in doc.ChildNodes[1].ChildNodes[1].ChildNodes[0]
