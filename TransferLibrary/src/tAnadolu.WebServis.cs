@@ -32,10 +32,10 @@ namespace TransferLibrary
             DateTimeOffset baslangicTarihi = new DateTimeOffset(DateTime.UtcNow);
             string request;
             string m1 = string.Empty, m2 = string.Empty, d1 = string.Empty, d2 = string.Empty;
-            var tp = proxy.Split(':');
-            if (tp[0] == ("LOCALHOST"))
+            var proxyParcalari = proxy.Split(':');
+            if (proxyParcalari[0] == ("LOCALHOST"))
             {
-                tp[0] = ("127\u0002000\u00020\u00021");
+                proxyParcalari[0] = ("127\u0002000\u00020\u00021");
                 isProxy = false;
             }
             string transactionId = Guid.NewGuid().ToString();
@@ -61,7 +61,7 @@ namespace TransferLibrary
                            "01<SOAP-ENV:Envelope xmlns:SOAP-ENV=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:ns0=\"http://TempuriAddressing/\" xmlns:ns1=\"http://TempuriUri/\" xmlns:ns2=\"http://schemas.xmlsoap.org/ws/2004/08/addressing/policy\" xmlns:ns3=\"http://tempuri.org/\" xmlns:ns4=\"http://xml.eurasia.com.tr/SoprNetBasitProdLib\">" +
                            "<SOAP-ENV:Header><wsse:Security xmlns:wsse=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd\" xmlns:wsu=\"http://docs.oasis-open.org/" +
                            "wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd\"><wsse:UsernameToken wsu:Id=\"UsernameToken-\"><wsse:Username>" + kullaniciAdi + "</wsse:Username><wsse:Password Type=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-username-token-profile-1.0#PasswordText\">" + transactionId + "</wsse:Password><wsse:Nonce EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + transactionId + "</wsse:Nonce><wsu:Created>" + baslangicTarihi + "</wsu:Created></wsse:UsernameToken></wsse:Security></SOAP-ENV:Header><SOAP-ENV:Body SOAP-ENV:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><ns4:PoliceListesiGeriDonusXMLSatirli>" + transactionId;
-            request += "<ns4:ProxyHost>" + tp[0] + "</ns4:ProxyHost><ns4:ProxyPassword>".ToString();
+            request += "<ns4:ProxyHost>" + proxyParcalari[0] + "</ns4:ProxyHost><ns4:ProxyPassword>".ToString();
             request += kullaniciServisAdi;            //Web Service Kullanıcı Adı              
             request += "</ns4:ProxyPassword><ns4:ProxyUser>";
             request += kullaniciServisSifre;         //Web Servis Parolası
@@ -135,7 +135,7 @@ namespace TransferLibrary
             DateTimeOffset baslangicTarihi = new DateTimeOffset(DateTime.UtcNow);
             string request;
             string sXml = string.Empty;
-            var tp = proxy.Split(':');
+            var proxyParcalari = proxy.Split(':');
             string transactionId = Guid.NewGuid().ToString();
             
                 string[] numaralar = policeAnahtari.Split('/');
@@ -148,10 +148,10 @@ namespace TransferLibrary
                   "wss-wssecurity-utility-1.0.xsd\"><wsse:UsernameToken wsu:Id=\"UsernameToken-\"><wsse:Username>" + kullaniciAdi + "</wsse:Username><wsse:Password Type=\"http://docs." +
                   "oasis-open.org/wss/2004/01/oasis-200401-wss-username-token-profile-1.0#PasswordText\">" + transactionId + "</wsse:Password><wsse:Nonce EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-" +
                   "wss-soap-message-security-1.0#Base64Binary\">" + transactionId + "</wsse:Nonce><wsu:Created>" + baslangicTarihi + "</wsu:Created></wsse:UsernameToken></wsse:Security></SOAP-ENV:Header><SOAP-ENV:Body><ns1:getXmlPoliceListWithKeyValue>" + transactionId + "<ns1:ProxyHost>" +
-                  tp[0] + "</ns1:ProxyHost><ns1:ProxyPassword>" + kullaniciServisAdi + "</ns1:ProxyPassword><ns1:ProxyUser>" + kullaniciServisSifre + "</ns1:ProxyUser><ns1:polNum>" + numaralar[1] + "</ns1:polNum><ns1:yenNum>" +
+                  proxyParcalari[0] + "</ns1:ProxyHost><ns1:ProxyPassword>" + kullaniciServisAdi + "</ns1:ProxyPassword><ns1:ProxyUser>" + kullaniciServisSifre + "</ns1:ProxyUser><ns1:polNum>" + numaralar[1] + "</ns1:polNum><ns1:yenNum>" +
                   numaralar[0] + "</ns1:yenNum><ns1:zeyNum>" + numaralar[2] + "</ns1:zeyNum></ns1:getXmlPoliceListWithKeyValue></SOAP-ENV:Body></SOAP-ENV:Envelope>";
 
-                byte[] data2 = Encoding.UTF8.GetBytes(request);
+                byte[] data = Encoding.UTF8.GetBytes(request);
 
                 HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(
                     AnadoluServisAdresi + "/EurasiaSoapEndPoint_anadolu/EurasiaSoapEndPoint_anadolu");
@@ -161,13 +161,13 @@ namespace TransferLibrary
                     httpRequest.Proxy = p;
                 }
                 httpRequest.Method = "POST";
-                httpRequest.ContentLength = data2.Length;
+                httpRequest.ContentLength = data.Length;
                 httpRequest.Headers.Add("SOAPAction: http://TempuriUri/getXmlPoliceListWithKeyValue");
                 httpRequest.UserAgent = "Anadolu";
                 httpRequest.Host = "entegrasyon.anadolusigorta.com.tr";
                 httpRequest.ContentType = "text/xml";
                 Stream stream = httpRequest.GetRequestStream();
-                stream.Write(data2, 0, data2.Length);
+                stream.Write(data, 0, data.Length);
                 stream.Close();
 
                 //Request the http request
@@ -453,10 +453,10 @@ namespace TransferLibrary
                                 }
                 #endregion
 
-                bool ara = kontrol.Where(pk => pd.PoliceNo == pk.PoliceNo &&
+                bool kontrolde = kontrol.Where(pk => pd.PoliceNo == pk.PoliceNo &&
                                                pd.YenilemeNo == pk.YenilemeNo &&
                                                pd.ZeyilNo == pk.ZeyilNo).Count() > 0;
-                if ((!ara & !isKosullu) || (ara & isKosullu))
+                if ((!kontrolde & !isKosullu) || (kontrolde & isKosullu))
                 {
                     havuz.Add(pd);
                     IsTransfer++;
@@ -486,7 +486,7 @@ namespace TransferLibrary
                 d1 = ("0" + curentDate.Day.ToString());
             else
                 d1 = curentDate.Day.ToString();
-            var tp= proxy.Split(':');
+            var proxyParcalari= proxy.Split(':');
             string transactionId = Guid.NewGuid().ToString();
           
             if (t1.Month.ToString().Length == 1)
@@ -517,7 +517,7 @@ namespace TransferLibrary
                          + "\"> <wsse:Username>" + kullaniciAdi + "</wsse:Username><wsse:Password Type=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-username-token-profile-1.0#PasswordText\">"+ transactionId +
                          "</wsse:Password><wsse:Nonce EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + transactionId + "</wsse:Nonce><wsu:Created>" + DateTime.Now.Year.ToString() + '-' + m1 + '-' + d1 +
                          "</wsu:Created></wsse:UsernameToken></wsse:Security></SOAP-ENV:Header><SOAP-ENV:Body SOAP-ENV:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\">" +
-                         "<ns4:PoliceListesiGeriDonus>" + transactionId + "<ns4:ProxyHost>" + tp[0] + "</ns4:ProxyHost><ns4:ProxyPassword>" + kullaniciServisAdi + "</ns4:ProxyPassword><ns4:ProxyUser>" + kullaniciServisSifre +
+                         "<ns4:PoliceListesiGeriDonus>" + transactionId + "<ns4:ProxyHost>" + proxyParcalari[0] + "</ns4:ProxyHost><ns4:ProxyPassword>" + kullaniciServisAdi + "</ns4:ProxyPassword><ns4:ProxyUser>" + kullaniciServisSifre +
                          "</ns4:ProxyUser><ns4:baslamaTarihi>" + baslamaTarihi + "</ns4:baslamaTarihi><ns4:bitisTarihi>" + bitisTarihi + "</ns4:bitisTarihi></ns4:PoliceListesiGeriDonus></SOAP-ENV:Body></SOAP-ENV:Envelope>";
 
 
@@ -584,42 +584,42 @@ namespace TransferLibrary
                 barDurum.Durum++;
 
                 #region sQuery
-                var queryTahsilat = from QR_V in xmlDocument.Descendants("TML")
+                var queryTahsilat = from tml in xmlDocument.Descendants("TML")
                                     select new
                                     {
-                                        Police = (from QR_V2 in QR_V.Descendants("POLMASTERI")
+                                        Police = (from polMasteri in tml.Descendants("POLMASTERI")
                                                   select new
                                                   {
-                                                      AcenteNo = QR_V2.Element(XName.Get("ACENTENO")).Value,
-                                                      YenilemeNo = QR_V2.Element(XName.Get("POLICENO")).Value.Split('/')[1],
-                                                      PoliceNo = QR_V2.Element(XName.Get("POLICENO")).Value.Split('/')[0],
-                                                      ZeyilNo = QR_V2.Element(XName.Get("POLICENO")).Value.Split('/')[2],
-                                                      Taksitler = (from QR_V3 in QR_V2.Descendants("KAPANIS_BILG")
+                                                      AcenteNo = polMasteri.Element(XName.Get("ACENTENO")).Value,
+                                                      YenilemeNo = polMasteri.Element(XName.Get("POLICENO")).Value.Split('/')[1],
+                                                      PoliceNo = polMasteri.Element(XName.Get("POLICENO")).Value.Split('/')[0],
+                                                      ZeyilNo = polMasteri.Element(XName.Get("POLICENO")).Value.Split('/')[2],
+                                                      Taksitler = (from kapanisBilgisi in polMasteri.Descendants("KAPANIS_BILG")
                                                                    select
                                                                    new
                                                                    {
-                                                                       TaksitNo = QR_V3.Element(XName.Get("TAKSITNO")).Value,
-                                                                       Tutar = QR_V3.Element(XName.Get("TUTAR")).Value,
-                                                                       Odenen = QR_V3.Element(XName.Get("ODENEN")).Value,
-                                                                       Kalan = QR_V3.Element(XName.Get("KALAN")).Value,
-                                                                       BitisTarihi = QR_V3.Element(XName.Get("BITISTARIHI")).Value,
-                                                                       Para = QR_V3.Element(XName.Get("PARA")).Value
+                                                                       TaksitNo = kapanisBilgisi.Element(XName.Get("TAKSITNO")).Value,
+                                                                       Tutar = kapanisBilgisi.Element(XName.Get("TUTAR")).Value,
+                                                                       Odenen = kapanisBilgisi.Element(XName.Get("ODENEN")).Value,
+                                                                       Kalan = kapanisBilgisi.Element(XName.Get("KALAN")).Value,
+                                                                       BitisTarihi = kapanisBilgisi.Element(XName.Get("BITISTARIHI")).Value,
+                                                                       Para = kapanisBilgisi.Element(XName.Get("PARA")).Value
                                                                    })
                                                   }),
 
-                                        Taksitler = (from QR_V4 in QR_V.Descendants("KAPANIS_GECMISI")
+                                        Taksitler = (from kapanisGecmisi in tml.Descendants("KAPANIS_GECMISI")
                                                      select
                                                      new
                                                      {
-                                                         Odenens = (from QR_V5 in QR_V4.Descendants("ODENEN")
+                                                         Odenens = (from odenen in kapanisGecmisi.Descendants("ODENEN")
                                                                     select
                                                                     new
                                                                     {
-                                                                        TaksitNo = QR_V5.Element(XName.Get("TAKSITNO")).Value,
-                                                                        AlinanTutar = QR_V5.Element(XName.Get("ALINAN_TUTAR")).Value,
-                                                                        Tarih = QR_V5.Element(XName.Get("TAHSIL_TARIHI")).Value,
-                                                                        Para = QR_V5.Element(XName.Get("PARA")).Value,
-                                                                        Kur = QR_V5.Element(XName.Get("KUR")).Value
+                                                                        TaksitNo = odenen.Element(XName.Get("TAKSITNO")).Value,
+                                                                        AlinanTutar = odenen.Element(XName.Get("ALINAN_TUTAR")).Value,
+                                                                        Tarih = odenen.Element(XName.Get("TAHSIL_TARIHI")).Value,
+                                                                        Para = odenen.Element(XName.Get("PARA")).Value,
+                                                                        Kur = odenen.Element(XName.Get("KUR")).Value
                                                                     })
                                                      })
                                     };

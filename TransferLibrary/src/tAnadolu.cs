@@ -35,8 +35,8 @@ namespace TransferLibrary
                     {
                         string zeyilNo = kayit.ZeyilNo != string.Empty ? Int32.Parse(kayit.ZeyilNo).ToString() : tAnadolu.Sifir;
                         string yenilemeNo = kayit.YenilemeNo != string.Empty ? Int32.Parse(kayit.YenilemeNo).ToString() : tAnadolu.Sifir;
-                        var kontrol2 = kontrol.Where(x => x.PoliceNo == kayit.PoliceNo).Count() > 0;
-                        if ((!kontrol2 && !isKosullu) || (kontrol2 && isKosullu))
+                        var kontrolde = kontrol.Where(x => x.PoliceNo == kayit.PoliceNo).Count() > 0;
+                        if ((!kontrolde && !isKosullu) || (kontrolde && isKosullu))
                         {
                             var police = new PoliceSurrogate();
                             police.TanzimTarihi = DateTime.Parse(kayit.TanzimTarihi.Substring(0, 2) + tAnadolu.Ayrac + kayit.TanzimTarihi.Substring(2, 2) + tAnadolu.Ayrac + kayit.TanzimTarihi.Substring(4, 4));
@@ -467,13 +467,13 @@ namespace TransferLibrary
                                 }
                                 if (!string.IsNullOrEmpty(police.ZeyilAdi))
                                 {
-                                    string[] lop = ZeyilTipi.Zeyil(police.ZeyilAdi, tAnadolu.SirketKoduDegeri);
-                                    police.ZeyilKodu = lop[0] == null ? tAnadolu.BilinmeyenZeyilKodu : lop[0].ToString();
+                                    string[] zeyil = ZeyilTipi.Zeyil(police.ZeyilAdi, tAnadolu.SirketKoduDegeri);
+                                    police.ZeyilKodu = zeyil[0] == null ? tAnadolu.BilinmeyenZeyilKodu : zeyil[0].ToString();
                                     if (!police.isAktif)
                                     {
-                                        if (lop[0] != null)
+                                        if (zeyil[0] != null)
                                         {
-                                            if (lop[1] == tAnadolu.AktifZeyilTipi)
+                                            if (zeyil[1] == tAnadolu.AktifZeyilTipi)
                                             {
                                                 police.isAktif = true;
                                             }
@@ -548,8 +548,8 @@ namespace TransferLibrary
                                 }
                             }
                             {
-                                var taks = police.Taksit.Sum(x => x.Tutar);
-                                if (police.Taksit.Count == 0 || taks != police.BrutPrim)
+                                var taksitToplami = police.Taksit.Sum(x => x.Tutar);
+                                if (police.Taksit.Count == 0 || taksitToplami != police.BrutPrim)
                                 {
                                     police.Taksit = new List<TaksitlerSurregate>();
                                     var tkk = new TaksitlerSurregate();
