@@ -61,7 +61,7 @@ namespace TransferLibrary
                            "01<SOAP-ENV:Envelope xmlns:SOAP-ENV=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:ns0=\"http://TempuriAddressing/\" xmlns:ns1=\"http://TempuriUri/\" xmlns:ns2=\"http://schemas.xmlsoap.org/ws/2004/08/addressing/policy\" xmlns:ns3=\"http://tempuri.org/\" xmlns:ns4=\"http://xml.eurasia.com.tr/SoprNetBasitProdLib\">" +
                            "<SOAP-ENV:Header><wsse:Security xmlns:wsse=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd\" xmlns:wsu=\"http://docs.oasis-open.org/" +
                            "wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd\"><wsse:UsernameToken wsu:Id=\"UsernameToken-\"><wsse:Username>" + kullaniciAdi + "</wsse:Username><wsse:Password Type=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-username-token-profile-1.0#PasswordText\">" + transactionId + "</wsse:Password><wsse:Nonce EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + transactionId + "</wsse:Nonce><wsu:Created>" + baslangicTarihi + "</wsu:Created></wsse:UsernameToken></wsse:Security></SOAP-ENV:Header><SOAP-ENV:Body SOAP-ENV:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><ns4:PoliceListesiGeriDonusXMLSatirli>" + transactionId;
-            request += "<ns4:ProxyHost>" + proxyParcalari[0] + "</ns4:ProxyHost><ns4:ProxyPassword>".ToString();
+            request += "<ns4:ProxyHost>" + proxyParcalari[0] + "</ns4:ProxyHost><ns4:ProxyPassword>";
             request += kullaniciServisAdi;            //Web Service Kullanıcı Adı              
             request += "</ns4:ProxyPassword><ns4:ProxyUser>";
             request += kullaniciServisSifre;         //Web Servis Parolası
@@ -95,10 +95,8 @@ namespace TransferLibrary
             try
             {
                 WebResponse response = httpRequest.GetResponse();
-                var header = response.Headers;
                 // Open the response using a StreamReader to   easily handle the data returned.
-                Stream xmlDoc = response.GetResponseStream();
-                using (var reader = new StreamReader(xmlDoc, Encoding.UTF8))
+                using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 {
                     sXml = reader.ReadToEnd();
                     sXml = Cevirici(sXml);
@@ -120,9 +118,8 @@ namespace TransferLibrary
                         this.havuzGonder(IsKayitli + " adet Police Kayıtlı", "");
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string sn = ex.ToString();              
                 dur = true;
                 log = Durum.Log(1);
                 barDurum.Durum++;
@@ -174,19 +171,16 @@ namespace TransferLibrary
                 try
                 {
                     WebResponse response = httpRequest.GetResponse();
-                    var header = response.Headers;
                     // Open the response using a StreamReader to   easily handle the data returned.
-                    Stream xmlDoc = response.GetResponseStream();
-                    using (var reader = new StreamReader(xmlDoc, Encoding.UTF8))
+                    using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                     {
                         sXml = reader.ReadToEnd();
                         sXml = Cevirici(sXml);
                   policeDetayiOku(sXml);
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string gg = ex.ToString();
                     dur = true;
                     log = Durum.Log(1);
                     barDurum.Durum++;
@@ -466,7 +460,7 @@ namespace TransferLibrary
                     IsKayitli++;
                 barDurum.Durum++;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 IsHatali++;
                 barDurum.Durum++;
@@ -548,11 +542,9 @@ namespace TransferLibrary
             try
             {
                 WebResponse response = httpRequest.GetResponse();
-                var header = response.Headers;
 
                 // Open the response using a StreamReader to   easily handle the data returned.
-                Stream xmlDoc = response.GetResponseStream();
-                using (var reader = new StreamReader(xmlDoc, Encoding.UTF8))
+                using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 {
                     sResponse = reader.ReadToEnd();
                     int start = sResponse.IndexOf("<TML");
@@ -565,9 +557,8 @@ namespace TransferLibrary
                     sResponse = Cevirici(sResponse);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string ss=ex.ToString();
                 dur = true;
                 log = Durum.Log(1);
                 barDurum.Durum++;

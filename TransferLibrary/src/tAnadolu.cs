@@ -24,7 +24,7 @@ namespace TransferLibrary
                 {
                     doc = XDocument.Parse(xml);
                 }
-                log = Durum.Log(0x06);
+                log = Durum.Log(6);
                 barDurum.Durum++;
                 var myData = from prod in doc.Descendants(tAnadolu.PoliceElementAdi) select (tAnadolu.PoliceOku(prod));
                 IsOkunan += myData.Count();
@@ -468,7 +468,7 @@ namespace TransferLibrary
                                 if (!string.IsNullOrEmpty(police.ZeyilAdi))
                                 {
                                     string[] zeyil = ZeyilTipi.Zeyil(police.ZeyilAdi, tAnadolu.SirketKoduDegeri);
-                                    police.ZeyilKodu = zeyil[0] == null ? tAnadolu.BilinmeyenZeyilKodu : zeyil[0].ToString();
+                                    police.ZeyilKodu = zeyil[0] == null ? tAnadolu.BilinmeyenZeyilKodu : zeyil[0];
                                     if (!police.isAktif)
                                     {
                                         if (zeyil[0] != null)
