@@ -40,19 +40,19 @@ namespace TransferLibrary
             }
             string transactionId = Guid.NewGuid().ToString();
             if (t1.Month.ToString().Length == 1)
-                m1 = ("0" + t1.Month.ToString());
+                m1 = (tAnadolu.Sifir + t1.Month.ToString());
             else
                 m1 = t1.Month.ToString();
             if (t2.Month.ToString().Length == 1)
-                m2 = ("0" + t2.Month.ToString());
+                m2 = (tAnadolu.Sifir + t2.Month.ToString());
             else
                 m2 = t2.Month.ToString();
             if (t1.Day.ToString().Length == 1)
-                d1 = ("0" + t1.Day.ToString());
+                d1 = (tAnadolu.Sifir + t1.Day.ToString());
             else
                 d1 = t1.Day.ToString();
             if (t2.Day.ToString().Length == 1)
-                d2 = ("0" + t2.Day.ToString());
+                d2 = (tAnadolu.Sifir + t2.Day.ToString());
             else
                 d2 = t2.Day.ToString();
             baslamaTarihi = t1.Year.ToString() + '-' + m1 + '-' + d1;
@@ -215,7 +215,7 @@ namespace TransferLibrary
                             if (f1.Name == "TANZIMTARIHI")
                                 pd.TanzimTarihi = DateTime.Parse(f1.InnerText);
 
-                            if (f1.Name == "TANZIMTARIHi" & pd.ZeyilNo != "0")
+                            if (f1.Name == "TANZIMTARIHi" & pd.ZeyilNo != tAnadolu.Sifir)
                                 pd.TanzimTarihi = DateTime.Parse(f1.InnerText);
 
                             if (f1.Name == "POLICENO")
@@ -248,7 +248,7 @@ namespace TransferLibrary
 
                             if (f1.Name == "TIP")
                             {
-                                pd.ZeyilKodu = f1.Attributes[0].Value == "TANZIM" ? "0" : f1.Attributes[0].Value;
+                                pd.ZeyilKodu = f1.Attributes[0].Value == "TANZIM" ? tAnadolu.Sifir : f1.Attributes[0].Value;
                                 pd.isAktif = f1.InnerText != ("IPTAL");
                             }
 
@@ -406,7 +406,7 @@ namespace TransferLibrary
                 pd.SigortaliUnvan = pd.SigortaliAdi + " " + pd.SigortaliSoyadi;
                 pd.DisAcente = isDisAcente;
                 pd.SirketAdi = "Anadolu-WS";
-                pd.SirketKodu = "28";
+                pd.SirketKodu = tAnadolu.SirketKoduDegeri;
                 pd.SirketID = SirketSifre;
                 pd.Ay = pd.TanzimTarihi.Month;
                 pd.Yil = pd.TanzimTarihi.Year;
@@ -473,30 +473,30 @@ namespace TransferLibrary
              string m1 = string.Empty, m2 = string.Empty, d1 = string.Empty, d2 = string.Empty;
             DateTime curentDate = DateTime.Now;
             if (curentDate.Month.ToString().Length == 1)
-                m1 = ("0" + curentDate.Month.ToString());
+                m1 = (tAnadolu.Sifir + curentDate.Month.ToString());
             else
                 m1 = curentDate.Month.ToString();
             if (curentDate.Day.ToString().Length == 1)
-                d1 = ("0" + curentDate.Day.ToString());
+                d1 = (tAnadolu.Sifir + curentDate.Day.ToString());
             else
                 d1 = curentDate.Day.ToString();
             var proxyParcalari= proxy.Split(':');
             string transactionId = Guid.NewGuid().ToString();
           
             if (t1.Month.ToString().Length == 1)
-                m1 = ("0" + t1.Month.ToString());
+                m1 = (tAnadolu.Sifir + t1.Month.ToString());
             else
                 m1 = t1.Month.ToString();
             if (t2.Month.ToString().Length == 1)
-                m2 = ("0" + t2.Month.ToString());
+                m2 = (tAnadolu.Sifir + t2.Month.ToString());
             else
                 m2 = t2.Month.ToString();
             if (t1.Day.ToString().Length == 1)
-                d1 = ("0" + t1.Day.ToString());
+                d1 = (tAnadolu.Sifir + t1.Day.ToString());
             else
                 d1 = t1.Day.ToString();
             if (t2.Day.ToString().Length == 1)
-                d2 = ("0" + t2.Day.ToString());
+                d2 = (tAnadolu.Sifir + t2.Day.ToString());
             else
                 d2 = t2.Day.ToString();
             baslamaTarihi = t1.Year.ToString() + '-' + m1 + '-' + d1;
