@@ -448,8 +448,8 @@ namespace TransferLibrary
                 #endregion
 
                 bool kontrolde = kontrol.Where(pk => pd.PoliceNo == pk.PoliceNo &&
-                                               pd.YenilemeNo == pk.YenilemeNo &&
-                                               pd.ZeyilNo == pk.ZeyilNo).Count() > 0;
+                                                     pd.YenilemeNo == pk.YenilemeNo &&
+                                                     pd.ZeyilNo == pk.ZeyilNo).Count() > 0;
                 if ((!kontrolde & !isKosullu) || (kontrolde & isKosullu))
                 {
                     havuz.Add(pd);
